@@ -30,6 +30,10 @@ public class LapManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameOver = false;
+		LevelDone = false;
+		// The race runs from scene load until MaxFinishTime seconds after it.
+		StartGame = true;
+		StartTime = MaxFinishTime;
 		if (PlayerPrefs.GetInt("firsttime", 0) == 0) {
 			PlayerPrefs.SetInt ("firsttime", 1);
 		}
@@ -206,7 +210,7 @@ public class LapManager : MonoBehaviour {
 
 
 				// Bands apply only while no collision is flagged; the 850..1250 branch is reached
-				// only for 1000, since 700..1000 is checked first.
+				// only from 1000 on, since 700..1000 is checked first.
 				if (DriftTemporaryCount > 500 && DriftTemporaryCount < 700) {
 					x2 = true;
 					Xstate.text = "GOOD";
@@ -386,8 +390,8 @@ public class LapManager : MonoBehaviour {
 					EdgeCoins = DriftCount / 24;
 					CoinsEarned = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
 					CoinsEarned = CoinsEarned + EdgeCoins;
-					// Unlike the timeout path, this saves under GameManager.CoinsCounterKey, the
-					// key the showroom reads.
+					// Saves under GameManager.CoinsCounterKey, the key the showroom reads; its value
+					// is the "CoinsEarned" that the timeout path writes.
 					PlayerPrefs.SetInt (GameManager.CoinsCounterKey, CoinsEarned);
 					TotalCoinsEarnedTxt.text = string.Empty + CoinsEarned;
 
