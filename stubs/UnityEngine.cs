@@ -262,12 +262,13 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 	}
 
+	/// <summary>
+	/// No sound plays here.
+	/// </summary>
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying;
 
 		public void Play () {
-			isPlaying = true;
 		}
 	}
 
