@@ -31,13 +31,14 @@ public class LapManager : MonoBehaviour {
 	void Start () {
 		GameOver = false;
 		LevelDone = false;
-		// The race runs from scene load until MaxFinishTime seconds after it.
+		// The race runs from scene load until MaxFinishTime seconds after it, or until the laps are
+		// done.
 		StartGame = true;
 		StartTime = MaxFinishTime;
 		if (PlayerPrefs.GetInt("firsttime", 0) == 0) {
 			PlayerPrefs.SetInt ("firsttime", 1);
 		}
-		OrigionalColor = new Color (255, 180, 20, 255);
+		OrigionalColor = new Color (1, 180/255f, 20/255f, 1);
 
 
 		// LevelNo indexes RivalImages and picks the rival's score range, so it must stay within
@@ -179,7 +180,7 @@ public class LapManager : MonoBehaviour {
 				EdgeCoins = DriftCount / 24;
 				CoinsEarned = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
 				CoinsEarned = CoinsEarned + EdgeCoins;
-				PlayerPrefs.SetInt ("CoinsEarned", CoinsEarned);
+				PlayerPrefs.SetInt (GameManager.CoinsCounterKey, CoinsEarned);
 				TotalCoinsEarnedTxt.text = string.Empty + CoinsEarned;
 
 
@@ -191,9 +192,9 @@ public class LapManager : MonoBehaviour {
 			}
 			Timer = StartTime - Time.timeSinceLevelLoad;
 			string minutes = ((int)Timer / 60).ToString();
-			string seconds = (Timer % 60).ToString("f0");
+			string seconds = ((int)(Timer % 60)).ToString();
 			// Hundredths come from the fractional part, e.g. Timer 65.37 shows 1:5:37.
-			string milliseconds = (Timer*100 % 100).ToString("f0");
+			string milliseconds = ((int)(Timer*100 % 100)).ToString();
 
 			TimeTxt.text = minutes + ":" + seconds + ":" + milliseconds;
 		} else {
@@ -382,6 +383,8 @@ public class LapManager : MonoBehaviour {
 					LapNo = NoOfLapsPasses + 1;
 				} 
 				if (NoOfLapsPasses == NoOfLapsToPass) {
+					// Stops the race clock, so the time limit can't end the race a second time.
+					StartGame = false;
 					RccCamera.gameObject.SetActive(false);
 					MainCamera.gameObject.SetActive(true);
 					Invoke("LevelCompleted", 2);
@@ -390,8 +393,7 @@ public class LapManager : MonoBehaviour {
 					EdgeCoins = DriftCount / 24;
 					CoinsEarned = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
 					CoinsEarned = CoinsEarned + EdgeCoins;
-					// Saves under GameManager.CoinsCounterKey, the key the showroom reads; its value
-					// is the "CoinsEarned" that the timeout path writes.
+					// Saves under GameManager.CoinsCounterKey, the key the showroom reads.
 					PlayerPrefs.SetInt (GameManager.CoinsCounterKey, CoinsEarned);
 					TotalCoinsEarnedTxt.text = string.Empty + CoinsEarned;
 

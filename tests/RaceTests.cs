@@ -32,7 +32,7 @@ public class RaceTests {
 		PlayerPrefs.SetInt (GameManager.CoinsCounterKey, 100);
 		PlayerPrefs.SetInt ("IsLevel3Bought?", 0);
 		LapManager lap = Race (1);
-		Engine.Wait (29.7f);
+		Engine.Wait (29.5f);
 		Assert.StartsWith ("0:50:", lap.TimeTxt.text);
 		Drift (150);
 		while (!LapManager.GameOver) {
@@ -111,7 +111,7 @@ public class RaceTests {
 	}
 
 	[Fact]
-	public void ALapNeedsBothSubPointsAndCompletingItShowsTheResultsAndSavesTheCoins () {
+	public void ALapNeedsBothSubPointsAndCompletingItShowsTheResultsAndSavesTheCoinsOnce () {
 		PlayerPrefs.SetInt (GameManager.CoinsCounterKey, 100);
 		LapManager lap = Race (1);
 		Drift (150);
@@ -128,6 +128,9 @@ public class RaceTests {
 		Assert.False (lap.LevelComplete.activeSelf);
 		Engine.Wait (2);
 		Assert.True (lap.LevelComplete.activeSelf && lap.Defeated.activeSelf && lap.Congrats.activeSelf);
+		// The time limit passing after the lap ends nothing again.
+		Engine.Wait (80);
+		Assert.Equal (350, PlayerPrefs.GetInt (GameManager.CoinsCounterKey, 0));
 		Assert.False (lap.Winner.activeSelf);
 	}
 
