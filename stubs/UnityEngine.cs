@@ -56,18 +56,18 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
 		}
 	}
 
+	/// <summary>
+	/// Nothing is drawn here, so a turn shows nowhere.
+	/// </summary>
 	public class Transform : Component {
-		public Vector3 eulerAngles;
-
 		public void Rotate (Vector3 eulers) {
-			eulerAngles = eulerAngles + eulers;
 		}
 	}
 
@@ -164,10 +164,6 @@ namespace UnityEngine {
 
 		public static Vector3 operator * (Vector3 a, float d) {
 			return new Vector3 (a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator + (Vector3 a, Vector3 b) {
-			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		}
 	}
 
