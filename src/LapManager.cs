@@ -111,33 +111,28 @@ public class LapManager : MonoBehaviour {
 		LevelDone = true;
 		// Picks one of four ad branches; only branch 0 tries Unity Ads, and the rest show an AdMob
 		// interstitial after a 0 to 1.5 second delay.
-		int rndm = Random.Range (0, 4);
-		switch(rndm){
+		switch(Random.Range (0, 4)){
 		case 0:
 			if(Advertisement.isInitialized&&Advertisement.IsReady()){
 				Advertisement.Show ();
 				Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
 			}
 			else{
-				float Ctimer = Random.Range (0f, 1.5f);
-				Invoke ("showInterstitial", Ctimer);
+				Invoke ("showInterstitial", Random.Range (0f, 1.5f));
 			}
 			break;
 		case 1:
 
-			float BTimer = Random.Range (0f, 1.5f);
-			Invoke ("showInterstitial", BTimer);
+			Invoke ("showInterstitial", Random.Range (0f, 1.5f));
 
 
 			break;
 		case 2:
-			float timer = Random.Range (0f, 1.5f);
-			Invoke ("showInterstitial", timer);
+			Invoke ("showInterstitial", Random.Range (0f, 1.5f));
 
 			break;
 		case 3:
-			float Atimer = Random.Range (0f, 1.5f);
-			Invoke ("showInterstitial", Atimer);
+			Invoke ("showInterstitial", Random.Range (0f, 1.5f));
 
 			break;
 		}
@@ -304,8 +299,7 @@ public class LapManager : MonoBehaviour {
 	void RivalDriftCounter(){
 		// Stops rescheduling once the race ends, so the rival score freezes at the final value.
 		if (LevelDone == false && Timer > 0 && GameOver == false) {
-			float time = Random.Range (0.4f, 1.2f);
-			Invoke ("RivalDriftCounter", time);
+			Invoke ("RivalDriftCounter", Random.Range (0.4f, 1.2f));
 			switch (LevelNo) {
 			case 0:
 				DriftAmount = Random.Range (0, 120);
