@@ -15,7 +15,7 @@ public class LapManager : MonoBehaviour {
 
 	public Text LapNoTxt,TimeTxt,DriftCounterTxt,RivalDriftCounterTxt,Xstate,TempDriftCounterTxt, TotalCoinsEarnedTxt;
 
-	private int DriftCount,DriftTemporaryCount,EdgeCoins,TimeCoins,BestFinishTime, CoinsEarned,TimeScore, RivalDrift, DriftAmount;
+	private int DriftCount,DriftTemporaryCount,DriftCoins,TimeCoins,BestFinishTime, CoinsEarned,TimeScore, RivalDrift, DriftAmount;
 
 	//Check for Visual Effects//
 	bool x2 = false,x3 = false, x4 = false,x5 = false;
@@ -172,9 +172,9 @@ public class LapManager : MonoBehaviour {
 				// Coins are drift points divided by 24 with integer division, e.g. 1000 points
 				// give 41 coins.
 				LevDriftCoins.text = string.Empty + DriftCount/24;
-				EdgeCoins = DriftCount / 24;
+				DriftCoins = DriftCount / 24;
 				CoinsEarned = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
-				CoinsEarned = CoinsEarned + EdgeCoins;
+				CoinsEarned = CoinsEarned + DriftCoins;
 				PlayerPrefs.SetInt (GameManager.CoinsCounterKey, CoinsEarned);
 				TotalCoinsEarnedTxt.text = string.Empty + CoinsEarned;
 
@@ -384,9 +384,9 @@ public class LapManager : MonoBehaviour {
 					Invoke("LevelCompleted", 2);
 					LevDriftScore.text = string.Empty + DriftCount;
 					LevDriftCoins.text = string.Empty + DriftCount/24;
-					EdgeCoins = DriftCount / 24;
+					DriftCoins = DriftCount / 24;
 					CoinsEarned = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
-					CoinsEarned = CoinsEarned + EdgeCoins;
+					CoinsEarned = CoinsEarned + DriftCoins;
 					// Saves under GameManager.CoinsCounterKey, the key the showroom reads.
 					PlayerPrefs.SetInt (GameManager.CoinsCounterKey, CoinsEarned);
 					TotalCoinsEarnedTxt.text = string.Empty + CoinsEarned;
