@@ -38,7 +38,7 @@ public class RaceTests {
 		while (!LapManager.GameOver) {
 			Engine.Frame ();
 		}
-		Assert.InRange (Time.timeSinceLevelLoad, 80f, 80.1f);
+		Assert.InRange (Time.timeSinceLevelLoad, LapManager.MaxFinishTime, LapManager.MaxFinishTime + 0.1f);
 		Assert.Equal ("6000", lap.LevDriftScore.text);
 		Assert.Equal ("250", lap.LevDriftCoins.text);
 		Assert.Equal (350, PlayerPrefs.GetInt (GameManager.CoinsCounterKey, 0));
@@ -129,7 +129,7 @@ public class RaceTests {
 		Engine.Wait (2);
 		Assert.True (lap.LevelComplete.activeSelf && lap.Defeated.activeSelf && lap.Congrats.activeSelf);
 		// The time limit passing after the lap ends nothing again.
-		Engine.Wait (80);
+		Engine.Wait (LapManager.MaxFinishTime);
 		Assert.Equal (350, PlayerPrefs.GetInt (GameManager.CoinsCounterKey, 0));
 		Assert.False (lap.Winner.activeSelf);
 	}
